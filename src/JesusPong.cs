@@ -81,6 +81,7 @@ public class JesusPong : MonoBehaviour
         {
             uiController = GameObject.FindObjectOfType<UIInputController>();
         }
+        ai.Init( this );
 
         if ( !isBroken )
         {
