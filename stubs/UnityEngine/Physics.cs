@@ -34,7 +34,6 @@ namespace UnityEngine
     {
         public Vector2 point;
         public float distance;
-        public Collider2D collider;
         public Transform transform;
     }
 
@@ -52,7 +51,7 @@ namespace UnityEngine
                 float far = distance;
                 if (Slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far) && Slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far))
                 {
-                    hits.Add(new RaycastHit2D { point = new Vector2(origin.x + d.x * near, origin.y + d.y * near), distance = near, collider = c, transform = c.transform });
+                    hits.Add(new RaycastHit2D { point = new Vector2(origin.x + d.x * near, origin.y + d.y * near), distance = near, transform = c.transform });
                 }
             }
             return hits.OrderBy(hit => hit.distance).ToArray();
