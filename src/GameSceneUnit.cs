@@ -12,10 +12,6 @@ public class GameSceneUnit : MonoBehaviour
 
     public void FinishGame()
     {
-        // Scenes call this each frame until they are unloaded; only the live unit moves on.
-        if( this != null )
-        {
-            Singleton<GameControl>.instance.NextNodeChosen(data.nextID);
-        }
+        Singleton<GameControl>.instance.NextNodeChosen(data.nextID);
     }
 }

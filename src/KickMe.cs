@@ -53,7 +53,8 @@ using UnityEngine.EventSystems;
 				{
 					unit = GameSceneUnit.FindObjectOfType<GameSceneUnit>();
 					Debug.Log(unit);
-					Debug.Log(unit.data);
+					if (unit != null)
+						Debug.Log(unit.data);
 				}
 				CreateAnswerButtons();
 				PrepDialog();
@@ -195,10 +196,10 @@ using UnityEngine.EventSystems;
 			//else - thanks
 			//if empty string, send a zero value
 			string s = amountDialog.input.text;
-			// An empty field counts as 0, which falls into the error branch.
+			// An empty or non-numeric field counts as 0, which falls into the error branch.
 			float amt = 0;
 			if (s != string.Empty)
-				amt = float.Parse (s);
+				float.TryParse (s, out amt);
 
 			// Exactly 5 is rejected. For example, 5 shows the error panel and 5.01 shows thanks.
 			if( amt <= 5){

@@ -11,6 +11,7 @@ public class Tumbleweed : MonoBehaviour
     bool isResetting;
     float resetTimeRem;
     float resetTime = 1f;
+    bool isFinished;
 
     Vector3 startPos;
     float halfWidth;
@@ -58,8 +59,10 @@ public class Tumbleweed : MonoBehaviour
         imgTrans.localRotation = Quaternion.Euler( rot );
 
         transform.Translate(speed * dir.normalized * Time.deltaTime);
-        if ( transform.position.x - halfWidth > jp.boundSize.x )
+        if ( !isFinished && transform.position.x - halfWidth > jp.boundSize.x )
         {
+            // Finishes once; the scene stays on screen while the next unit runs.
+            isFinished = true;
             jp.mainCam.EnableGlitch(false);
             jp.unit.FinishGame();
         }

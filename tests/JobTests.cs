@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The engine stand-in is static, so the tests run one at a time.
@@ -236,6 +237,11 @@ public class JobTests
     [Fact]
     public void OtherTiersThankAtOnceAndCancelHidesTheDialog()
     {
+        // Without a scene unit the screen still builds its buttons.
+        Frames(1);
+        SceneManager.LoadScene("KickMe");
+        Frames(2);
+        Assert.Equal(3, Object.FindObjectsOfType<AnswerButton>().Length);
         GoTo(2);
         Run("click Tier 2");
         AmountDialog dialog = Find<AmountDialog>();
