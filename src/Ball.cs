@@ -126,7 +126,7 @@ public class Ball : MonoBehaviour
                 RaycastHit2D[ ] hits = Physics2D.RaycastAll( start, end - start, 10 );
                 foreach ( RaycastHit2D hit in hits )
                 {
-                    paddle = ( Paddle ) hit.transform.GetComponent<Paddle>( );
+                    paddle = hit.transform.GetComponent<Paddle>( );
                     if ( paddle != null )
                     {
                         GetComponent<AudioSource>( ).PlayOneShot( fleshSound );

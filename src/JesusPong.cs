@@ -108,12 +108,12 @@ public class JesusPong : MonoBehaviour
 
     void CreateWalls()
 	{
-		GameObject top = (GameObject)Instantiate(wallPrefab);
+		GameObject top = Instantiate(wallPrefab);
         top.transform.SetParent( transform );
         top.transform.localPosition = new Vector3(0, boundSize.y, 0f);
         // Walls span the full width, 2 * boundSize.x.
         top.transform.localScale = new Vector3(boundSize.x * 2, 0.5f, 0f);
-        GameObject bottom = (GameObject)Instantiate(wallPrefab);
+        GameObject bottom = Instantiate(wallPrefab);
         bottom.transform.SetParent( transform );
         bottom.transform.localRotation = Quaternion.Euler(0,0,180);
         bottom.transform.localPosition = new Vector3(0, -boundSize.y, 0f);

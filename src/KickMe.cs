@@ -68,7 +68,7 @@ using UnityEngine.EventSystems;
 			//for each answer, instantiate a button
 			for (int i = 0; i < answers.Length; i++) {
 				//create little spider
-				GameObject inst = GameObject.Instantiate(answerPrefab) as GameObject;
+				GameObject inst = GameObject.Instantiate(answerPrefab);
 				AnswerButton button = inst.GetComponent<AnswerButton>();
 
 				//SET ans id for each button
@@ -119,7 +119,7 @@ using UnityEngine.EventSystems;
 		//runs on the first update - prepares the dialog so it's ready to be shown
 		void PrepDialog() {
 			//instantiate the object in the proper location.
-			GameObject inst = GameObject.Instantiate (dialogPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject inst = GameObject.Instantiate (dialogPrefab, Vector3.zero, Quaternion.identity);
 
 			//save eferences to the components within the prefab
 			amountDialog = inst.GetComponent<AmountDialog> ();
