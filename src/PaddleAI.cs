@@ -42,7 +42,7 @@ public class PaddleAI : MonoBehaviour
     void PopulateBall()
     {
         currentBall = jp.ball;
-        if ( currentBall == null && currentBall == null )
+        if ( currentBall == null )
         {
             currentBall = FindObjectOfType<Ball>();
         }
